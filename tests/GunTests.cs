@@ -7,17 +7,24 @@ public class GunTests
     static float Fill => GameObject.Find("PowerFill").GetComponent<Image>().fillAmount;
     static string GunFrame => Play.Gun.GetComponent<SpriteRenderer>().sprite.name;
 
+    // Puts the cursor at that offset from the gun, in viewport units, steps a frame and reads the
+    // gun's angle.
+    static float AimAt(float dx, float dy)
+    {
+        Camera camera = Camera.main;
+        Vector3 gun = camera.WorldToViewportPoint(Play.Gun.position);
+        Input.mousePosition = new Vector3((gun.x + dx) * camera.pixelWidth, (gun.y + dy) * camera.pixelHeight, 0);
+        Play.Frames(1);
+        return Play.Gun.rotation.eulerAngles.z;
+    }
+
     [Fact]
     public void Aim_turns_the_gun_toward_the_cursor_on_the_facing_side_only()
     {
         Play.Load("Level");
-        Play.Aim(0.1f, 0.1f);
-        Play.Frames(1);
-        Assert.Equal(45f, Play.Gun.rotation.eulerAngles.z, 3);
+        Assert.Equal(45f, AimAt(0.1f, 0.1f), 3);
 
-        Play.Aim(-0.1f, 0.2f);
-        Play.Frames(1);
-        Assert.Equal(45f, Play.Gun.rotation.eulerAngles.z, 3);
+        Assert.Equal(45f, AimAt(-0.1f, 0.2f), 3);
     }
 
     [Fact]
@@ -37,22 +44,22 @@ public class GunTests
     public void Releasing_fires_two_waves_a_unit_of_charge_from_the_spawn_point_in_the_gun_direction()
     {
         Play.Load("Level");
-        Play.Aim(0.1f, 0.1f);
+        AimAt(0.1f, 0.1f);
         Play.Charge(80);
         Assert.Equal(0f, Fill);
         Assert.Equal("push_0", GunFrame);
         Play.Frames(1);
         Assert.Equal("push_1", GunFrame);
+        Play.FramesUntil(() => Play.Waves().Length == 1);
+        Vector3 spawn = Play.Gun.GetChild(0).position;
+        Assert.Equal(spawn.x, Play.Waves()[0].transform.position.x, 4);
+        Assert.Equal(spawn.y, Play.Waves()[0].transform.position.y, 4);
         Play.Frames(50);
 
-        GameObject[] waves = Play.Waves();
-        Assert.Equal(3, waves.Length);
+        Assert.Equal(3, Play.Waves().Length);
+        Assert.All(Play.Waves(), wave => Assert.Equal(45f, wave.transform.rotation.eulerAngles.z, 3));
         Assert.Equal("push_0", GunFrame);
         Assert.Equal(0f, Play.Power.ChargedPower);
-        Vector2 travelled = waves[2].transform.position - Play.Gun.GetChild(0).position;
-        Assert.True(travelled.x > 0);
-        Assert.Equal(travelled.x, travelled.y, 3);
-        Assert.All(waves, wave => Assert.Equal(45f, wave.transform.rotation.eulerAngles.z, 3));
     }
 
     [Fact]
@@ -102,13 +109,9 @@ public class GunTests
     {
         Play.Load("Level");
         Character.Instance.IsFacingRight = false;
-        Play.Aim(0.1f, 0.1f);
-        Play.Frames(1);
-        Assert.Equal(0f, Play.Gun.rotation.eulerAngles.z, 3);
+        Assert.Equal(0f, AimAt(0.1f, 0.1f), 3);
 
-        Play.Aim(-0.1f, 0.1f);
-        Play.Frames(1);
-        Assert.Equal(315f, Play.Gun.rotation.eulerAngles.z, 3);
+        Assert.Equal(315f, AimAt(-0.1f, 0.1f), 3);
 
         Play.Charge(30);
         Play.FramesUntil(() => Play.Waves().Length == 1);

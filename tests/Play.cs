@@ -45,14 +45,6 @@ static class Play
     public static GameObject[] Waves() =>
         Enumerable.Range(0, 20).Select(i => GameObject.Find(i.ToString())).Where(g => g != null).ToArray();
 
-    // Puts the cursor at that offset from the gun, in viewport units.
-    public static void Aim(float dx, float dy)
-    {
-        Camera camera = Camera.main;
-        Vector3 gun = camera.WorldToViewportPoint(Gun.position);
-        Input.mousePosition = new Vector3((gun.x + dx) * camera.pixelWidth, (gun.y + dy) * camera.pixelHeight, 0);
-    }
-
     // Presses the left button, holds it for that many frames after the press, and releases it.
     public static void Charge(int heldFrames)
     {

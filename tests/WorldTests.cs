@@ -63,6 +63,8 @@ public class WaveTests
         Assert.Equal("wave_0", wave.GetComponent<SpriteRenderer>().sprite.name);
         Play.Frames(1);
         Assert.Equal("wave_1", wave.GetComponent<SpriteRenderer>().sprite.name);
+        Play.Frames(1);
+        Assert.Equal("wave_0", wave.GetComponent<SpriteRenderer>().sprite.name);
 
         Play.FramesUntil(() => !wave.gameObject.activeInHierarchy);
         Assert.InRange(Vector2.Distance(wave.localScale, Vector2.one), 0.19f, 0.2f);
@@ -110,6 +112,8 @@ public class KeyTests
         Assert.Equal("doorKey_0", keySprite.sprite.name);
         Play.Frames(1);
         Assert.Equal("doorKey_1", keySprite.sprite.name);
+        Play.Frames(1);
+        Assert.Equal("doorKey_0", keySprite.sprite.name);
 
         keySprite.gameObject.SendMessage("OnTriggerEnter2D", Play.Box);
         Assert.Equal(0f, keySprite.color.a);
@@ -129,16 +133,18 @@ public class KeyTests
     {
         Play.Load("Level");
         Play.Frames(1);
-        var rock = new GameObject("Rock", typeof(Rigidbody2D), typeof(Collider2D));
-        GameObject key = GameObject.Find("DoorKey");
-        float closed = GameObject.Find("Wall").transform.position.y;
-        key.SendMessage("OnTriggerEnter2D", rock.GetComponent<Collider2D>());
+        Collider2D rock = new GameObject("Rock", typeof(Rigidbody2D), typeof(Collider2D)).GetComponent<Collider2D>();
+        foreach (string key in new[] { "DoorKey", "PlatformKey" })
+            GameObject.Find(key).SendMessage("OnTriggerEnter2D", rock);
         new WaveManager().CreateWave(Vector2.zero, Quaternion.Euler(0, 0, 0));
-        GameObject.Find("0").SendMessage("OnTriggerEnter2D", rock.GetComponent<Collider2D>());
+        GameObject.Find("0").SendMessage("OnTriggerEnter2D", rock);
+        float wall = GameObject.Find("Wall").transform.position.y, platform = GameObject.Find("Platform").transform.position.y;
         Play.Frames(5);
 
-        Assert.Equal(1f, key.GetComponent<SpriteRenderer>().color.a);
-        Assert.Equal(closed, GameObject.Find("Wall").transform.position.y);
+        Assert.Equal(1f, GameObject.Find("DoorKey").GetComponent<SpriteRenderer>().color.a);
+        Assert.Equal(1f, GameObject.Find("PlatformKey").GetComponent<SpriteRenderer>().color.a);
+        Assert.Equal(wall, GameObject.Find("Wall").transform.position.y);
+        Assert.Equal(platform, GameObject.Find("Platform").transform.position.y);
         Assert.Equal(0f, rock.GetComponent<Rigidbody2D>().totalForce.magnitude);
         Assert.True(GameObject.Find("0").activeInHierarchy);
     }
