@@ -97,7 +97,7 @@ namespace UnityEngine
             Quaternion worldRotation = rotation;
             parent?.children.Remove(this);
             parent = newParent;
-            newParent?.children.Add(this);
+            newParent.children.Add(this);
             position = worldPosition;
             rotation = worldRotation;
         }
