@@ -8,7 +8,6 @@ using UnityEngine.SceneManagement;
 float time = 0;
 void Play(float seconds) { for (float end = time + seconds; time < end; time += 0.02f) Engine.Step(0.02f); }
 string Scene() => SceneManager.GetActiveScene().name;
-GameObject[] Waves() => Enumerable.Range(0, 20).Select(i => GameObject.Find(i.ToString())).Where(g => g != null).ToArray();
 Power power = Character.Instance.Power;
 
 SceneManager.buildScenes = Scenes.Names;
@@ -29,14 +28,14 @@ Console.WriteLine($"Aim: cursor right of the gun, gun turned to {gun.rotation.eu
 Console.WriteLine($"Charge: {power.ChargedPower:0.00} charged, PowerFill {GameObject.Find("PowerFill").GetComponent<UnityEngine.UI.Image>().fillAmount:0.00}");
 Input.leftButtonHeld = false;
 Play(0.8f);
-Console.WriteLine($"Fire: {Waves().Length} waves fired, charge now {power.ChargedPower:0.00}");
-foreach (Transform wave in Waves().Select(g => g.transform))
+Console.WriteLine($"Fire: {Scenes.Waves().Length} waves fired, charge now {power.ChargedPower:0.00}");
+foreach (Transform wave in Scenes.Waves().Select(g => g.transform))
     Console.WriteLine($"Waves: wave at ({wave.position.x:0.00}, {wave.position.y:0.00}), scale {wave.localScale.x:0.00}");
 
 Collider2D box = GameObject.Find("Box").GetComponent<Collider2D>();
-Waves()[0].SendMessage("OnTriggerEnter2D", box);
+Scenes.Waves()[0].SendMessage("OnTriggerEnter2D", box);
 Vector2 force = box.GetComponent<Rigidbody2D>().totalForce;
-Console.WriteLine($"Push: force on the box ({force.x:0.0}, {force.y:0.0}), {Waves().Length} waves left");
+Console.WriteLine($"Push: force on the box ({force.x:0.0}, {force.y:0.0}), {Scenes.Waves().Length} waves left");
 
 foreach ((string key, string wall) in new[] { ("DoorKey", "Wall"), ("PlatformKey", "Platform") })
     foreach (string contact in new[] { "OnTriggerEnter2D", "OnTriggerExit2D" })

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -35,6 +36,10 @@ public static class Scenes
         // it starts where it follows the player to.
         new GameObject("Camera", typeof(Camera), typeof(CameraController)) { tag = "MainCamera" }.transform.position = new Vector3(2.5f, 0, -10);
     }
+
+    // The active waves, found by the names that the gun's wave pool gives them.
+    public static GameObject[] Waves() =>
+        Enumerable.Range(0, 20).Select(i => GameObject.Find(i.ToString())).Where(g => g != null).ToArray();
 
     static GameObject Child(string name, GameObject parent, params Type[] components)
     {

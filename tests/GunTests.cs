@@ -50,14 +50,14 @@ public class GunTests
         Assert.Equal("push_0", GunFrame);
         Play.Frames(1);
         Assert.Equal("push_1", GunFrame);
-        Play.FramesUntil(() => Play.Waves().Length == 1);
+        Play.FramesUntil(() => Scenes.Waves().Length == 1);
         Vector3 spawn = Play.Gun.GetChild(0).position;
-        Assert.Equal(spawn.x, Play.Waves()[0].transform.position.x, 4);
-        Assert.Equal(spawn.y, Play.Waves()[0].transform.position.y, 4);
+        Assert.Equal(spawn.x, Scenes.Waves()[0].transform.position.x, 4);
+        Assert.Equal(spawn.y, Scenes.Waves()[0].transform.position.y, 4);
         Play.Frames(50);
 
-        Assert.Equal(3, Play.Waves().Length);
-        Assert.All(Play.Waves(), wave => Assert.Equal(45f, wave.transform.rotation.eulerAngles.z, 3));
+        Assert.Equal(3, Scenes.Waves().Length);
+        Assert.All(Scenes.Waves(), wave => Assert.Equal(45f, wave.transform.rotation.eulerAngles.z, 3));
         Assert.Equal("push_0", GunFrame);
         Assert.Equal(0f, Play.Power.ChargedPower);
     }
@@ -69,7 +69,7 @@ public class GunTests
         Play.Charge(20);
         Play.Frames(50);
 
-        Assert.Empty(Play.Waves());
+        Assert.Empty(Scenes.Waves());
         Assert.Equal(0.4f, Play.Power.ChargedPower, 3);
     }
 
@@ -88,7 +88,7 @@ public class GunTests
         Assert.InRange(Play.Power.ChargedPower, 4.9f, 5f);
         Play.Frames(1);
         Assert.False(Play.Power.IsCharging);
-        Play.FramesUntil(() => Play.Waves().Length == 1);
+        Play.FramesUntil(() => Scenes.Waves().Length == 1);
     }
 
     [Fact]
@@ -96,9 +96,9 @@ public class GunTests
     {
         Play.Load("Level");
         Play.Charge(55);
-        Play.FramesUntil(() => Play.Waves().Length == 1);
+        Play.FramesUntil(() => Scenes.Waves().Length == 1);
         Assert.Equal(1.1f, Play.Power.ChargedPower, 3);
-        int between = Play.FramesUntil(() => Play.Waves().Length == 2);
+        int between = Play.FramesUntil(() => Scenes.Waves().Length == 2);
 
         Assert.InRange(between, 10, 11);
         Assert.Equal(0f, Play.Power.ChargedPower);
@@ -114,8 +114,8 @@ public class GunTests
         Assert.Equal(315f, AimAt(-0.1f, 0.1f), 3);
 
         Play.Charge(30);
-        Play.FramesUntil(() => Play.Waves().Length == 1);
-        float wave = Play.Waves()[0].transform.rotation.eulerAngles.z;
+        Play.FramesUntil(() => Scenes.Waves().Length == 1);
+        float wave = Scenes.Waves()[0].transform.rotation.eulerAngles.z;
         Assert.Equal((Play.Gun.rotation.eulerAngles.z + 180f) % 360f, wave, 3);
         Assert.InRange(wave, 90f, 180f);
     }

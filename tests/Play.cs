@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -41,9 +40,6 @@ static class Play
                 return frames;
         throw new TimeoutException();
     }
-
-    public static GameObject[] Waves() =>
-        Enumerable.Range(0, 20).Select(i => GameObject.Find(i.ToString())).Where(g => g != null).ToArray();
 
     // Presses the left button, holds it for that many frames after the press, and releases it.
     public static void Charge(int heldFrames)

@@ -78,8 +78,8 @@ public class WaveTests
         for (int i = 0; i < 21; i++)
             manager.CreateWave(new Vector2(i, 0), Quaternion.Euler(0, 0, 0));
 
-        Assert.Equal(20, Play.Waves().Length);
-        Assert.DoesNotContain(Play.Waves(), wave => wave.transform.position.x == 20);
+        Assert.Equal(20, Scenes.Waves().Length);
+        Assert.DoesNotContain(Scenes.Waves(), wave => wave.transform.position.x == 20);
     }
 
     [Fact]
