@@ -62,7 +62,7 @@ public class Power {
     public void ResetCharge()
     {
         HasOverCharged = false;
-        IsCharging = true;
+        IsCharging = false;
         ChargedPower = 0;
     }
 }

@@ -89,6 +89,10 @@ public class GunTests
         Play.Frames(1);
         Assert.False(Play.Power.IsCharging);
         Play.FramesUntil(() => Scenes.Waves().Length == 1);
+
+        Play.FramesUntil(() => Play.Power.ChargedPower == 0f);
+        Play.Frames(10);
+        Assert.Equal(0f, Play.Power.ChargedPower);
     }
 
     [Fact]
