@@ -10,7 +10,7 @@ public class WallController : MonoBehaviour {
 	private bool isAnimating = false;
 
 	void Start () {
-		closedPosition = (Vector2)transform.position;
+		closedPosition = transform.position;
 		// The opened position is four units below wherever the wall starts.
 		openedPosition = new Vector2(transform.position.x, transform.position.y - 4f);
 	}
@@ -20,8 +20,8 @@ public class WallController : MonoBehaviour {
 		{
 			// Each frame closes a deltaTime-sized fraction of the remaining gap, so the motion
 			// eases out and needs this snap to finish.
-			transform.position = Vector2.Lerp((Vector2)transform.position, targetPosition, smooth * Time.deltaTime);
-			if (Vector2.Distance((Vector2)transform.position, targetPosition) < 0.01f)
+			transform.position = Vector2.Lerp(transform.position, targetPosition, smooth * Time.deltaTime);
+			if (Vector2.Distance(transform.position, targetPosition) < 0.01f)
 			{
 				isAnimating = false;
 				transform.position = targetPosition;

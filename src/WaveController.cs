@@ -35,10 +35,10 @@ public class WaveController : MonoBehaviour {
 		}
 		transform.Translate(Vector2.right * speed * deltaTime);
 		// At deltaTime 0.02 the scale closes 1% of its gap to one per frame.
-		transform.localScale = Vector2.Lerp((Vector2)transform.localScale, Vector2.one, deltaTime * growSpeed);
+		transform.localScale = Vector2.Lerp(transform.localScale, Vector2.one, deltaTime * growSpeed);
 		// The wave vanishes within 0.2 of full scale, so its lifetime depends on the starting
 		// scale.
-		if (Vector2.Distance((Vector2)transform.localScale, Vector2.one) < 0.2f)
+		if (Vector2.Distance(transform.localScale, Vector2.one) < 0.2f)
 		{
 			gameObject.SetActive(false);
 		}
