@@ -10,10 +10,8 @@ public class DoorKeyController : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collider)
     {
-        GameObject g = collider.gameObject;
-
         // Only objects tagged "Box" press the key; anything else leaving or entering is ignored.
-        if (g.tag.Equals("Box"))
+        if (collider.gameObject.tag.Equals("Box"))
         {
             wallController.Open();
 			// Hiding the key sprite by zeroing alpha keeps its colour, so exit can restore it.
@@ -23,9 +21,7 @@ public class DoorKeyController : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collider)
     {
-        GameObject g = collider.gameObject;
-
-        if (g.tag.Equals("Box"))
+        if (collider.gameObject.tag.Equals("Box"))
         {
             // Any single Box leaving closes the wall, even if another Box is still on the key.
             wallController.Close();
@@ -41,8 +37,7 @@ public class DoorKeyController : MonoBehaviour
 
     void Update()
     {
-        float dt = Time.deltaTime;
-        animateDelay += dt;
+        animateDelay += Time.deltaTime;
 
         // Any positive frame time passes, so the animation advances one sprite every frame.
         if (animateDelay > 0f)

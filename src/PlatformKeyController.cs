@@ -10,10 +10,8 @@ public class PlatformKeyController : MonoBehaviour
 
 	void OnTriggerEnter2D (Collider2D collider) 
     {
-        GameObject g = collider.gameObject;
-
         // Only objects tagged "Box" press the key and open the platform.
-        if (g.tag.Equals("Box"))
+        if (collider.gameObject.tag.Equals("Box"))
         {
             platformController.Open();
 			spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, 0f);
@@ -22,9 +20,7 @@ public class PlatformKeyController : MonoBehaviour
 
 	void OnTriggerExit2D(Collider2D collider)
 	{
-		GameObject g = collider.gameObject;
-
-		if (g.tag.Equals("Box"))
+		if (collider.gameObject.tag.Equals("Box"))
 		{
 			// Any single Box leaving closes the platform, even if another Box still rests on the
 			// key.
@@ -42,8 +38,7 @@ public class PlatformKeyController : MonoBehaviour
 
 	void Update () 
 	{
-        float dt = Time.deltaTime;
-		animateDelay += dt;
+		animateDelay += Time.deltaTime;
 
 		// Any positive frame time passes, so one sprite advances per frame, wrapping after the
 		// last.

@@ -46,18 +46,15 @@ public class WaveController : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D collider)
 	{
-		// This local hides the component's own gameObject, which is why the wave is hidden through
-		// this.gameObject.
-		GameObject gameObject = collider.gameObject;
-		if (gameObject.tag.Equals("Box"))
+		if (collider.gameObject.tag.Equals("Box"))
 		{
 			Vector2 start = transform.position;
 			Vector2 end = collider.transform.position;
 			Vector2 dir = end - start;
 			Vector2 dirNormalized = dir / dir.magnitude;
 			// Pushes the box away from the wave with a force of 1000 / 10 = 100.
-			gameObject.GetComponent<Rigidbody2D>().AddForce(dirNormalized * forcePower / 10);
-			this.gameObject.SetActive(false);
+			collider.gameObject.GetComponent<Rigidbody2D>().AddForce(dirNormalized * forcePower / 10);
+			gameObject.SetActive(false);
 		}
 	}
 }
