@@ -25,14 +25,14 @@ public class GunController : MonoBehaviour
         {
             // Full charge is 5 units, e.g. 2.5 charged fills the bar halfway; the result is
             // clamped to 0..1.
-            float rat = GetCharacter.Power.ChargedPower / 5f;
+            float ratio = GetCharacter.Power.ChargedPower / Power.maxChargedPower;
 
-            if (rat >= 1f)
+            if (ratio >= 1f)
                 return 1f;
-            else if(rat <= 0f)
+            else if(ratio <= 0f)
                 return 0f;
             else
-                return rat;
+                return ratio;
         }
     }
 

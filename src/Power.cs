@@ -34,7 +34,7 @@ public class Power {
     }
 
     float chargedPower = 0;
-    const float maxChargedPower = 5.0f;
+    public const float maxChargedPower = 5.0f;
     public float ChargedPower
     {
         get 
